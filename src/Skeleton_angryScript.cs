@@ -14,9 +14,9 @@ public class Skeleton_angryScript : BossMonsterScipt {
 	}
 	
 	public override bool MonsterAction () {
-		// Idle switches to running and widens the trigger distance to AttackRange; only the next
+		// Wait switches to running and widens the trigger distance to AttackRange; only the next
 		// qualifying frame attacks.
-		if(Sta == State.Idle){
+		if(Sta == State.Wait){
 			Sta = State.Move;
 			AnimeNameNow = RunName;
 			Anime.CrossFade(AnimeNameNow,CroosFadeTime);
