@@ -88,8 +88,8 @@ public static class Host
 			MonsterScript monster = go.GetComponent<MonsterScript> ();
 			if (monster != null) {
 				BossMonsterScipt boss = monster as BossMonsterScipt;
-				Engine.Print (string.Format (CultureInfo.InvariantCulture, "enemy {0} x {1:F2} y {2:F2}{3}{4}", go.name, go.transform.position.x,
-					go.transform.position.y, boss != null ? " HP " + boss.HP : "", monster.DeathFlag ? " dying" : ""));
+				Engine.Print (string.Format (CultureInfo.InvariantCulture, "enemy {0} x {1:F2} y {2:F2} anime {3}{4}{5}", go.name, go.transform.position.x,
+					go.transform.position.y, monster.AnimeNameNow, boss != null ? " HP " + boss.HP : "", monster.DeathFlag ? " dying" : ""));
 			}
 		}
 		GameObject heroine = GameObject.FindGameObjectWithTag ("Player");

@@ -52,3 +52,20 @@ public abstract class Play : IDisposable
 		File.Delete (prefs);
 	}
 }
+
+/// <summary>Helper for the stage scenes.</summary>
+public abstract class StagePlay : Play
+{
+	protected static UnityChanMoveScipt Heroine { get { return GameObject.FindGameObjectWithTag ("Player").GetComponent<UnityChanMoveScipt> (); } }
+
+	protected static GameMasterScript Master { get { return Camera.main.GetComponent<GameMasterScript> (); } }
+
+	/// <summary>Frames until the heroine reaches x; what was printed on the way.</summary>
+	protected string RunTo (float x)
+	{
+		while (Heroine.transform.position.x < x) {
+			Host.Wait (1 / 60f);
+		}
+		return Do ();
+	}
+}
