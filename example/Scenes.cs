@@ -144,6 +144,10 @@ public static class Scenes
 				Enemy<Skeleton_mageScript> ("Skeleton_mage", 45, 0, "Skeleton");
 			} else {
 				Enemy<Skeleton_kingScript> ("Skeleton_king", 45, 1, "Skeleton");
+				// The king keeps pace with the heroine; only a swirl's speed lets her catch up with him.
+				for (int x = 60; x < 1200; x += 30) {
+					Item<SwirlScript> ("Swirl", x, 1);
+				}
 			}
 			return;
 		}
@@ -158,10 +162,10 @@ public static class Scenes
 		Enemy<Skeleton_mage_miniScript> ("Skeleton_mage_mini", 135, 1, "Skeleton");
 	}
 
-	static void Item<T> (string name, float x) where T : ItemScirpt, new()
+	static void Item<T> (string name, float x, int lane = 0) where T : ItemScirpt, new()
 	{
 		GameObject item = Make (name);
-		item.transform.position = new Vector3 (x, 0, 0);
+		item.transform.position = new Vector3 (x, 2.1f * lane, 0);
 		item.AddComponent<T> ();
 		item.AddComponent<Collider> ();
 	}

@@ -37,4 +37,10 @@ public class Skeleton_mage_miniScript : Skeleton_mageScript
 			DeathMove();
 		}
 	}
+
+	// The return to idle that UpDownWarp schedules must not arm a second warp.
+	public override void CroosFadeIdleAnime() {
+		base.CroosFadeIdleAnime();
+		ActionFlag = false;
+	}
 }
