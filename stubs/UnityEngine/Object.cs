@@ -76,8 +76,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public readonly Transform transform;
 
-		public GameObject () : this ("New Game Object") { }
-
 		public GameObject (string name)
 		{
 			this.name = name;
@@ -90,7 +88,7 @@ namespace UnityEngine
 		}
 
 		public GameObject gameObject { get { return this; } }
-		public bool activeInScene { get { return inScene && activeSelf && !destroyed; } }
+		internal bool activeInScene { get { return inScene && activeSelf && !destroyed; } }
 
 		public Animation animation { get { return GetComponent<Animation> (); } }
 		public AudioSource audio { get { return GetComponent<AudioSource> (); } }

@@ -63,8 +63,6 @@ namespace UnityEngine
 		public static int seed { set { random = new System.Random (value); } }
 
 		public static int Range (int min, int max) { return max <= min ? min : random.Next (min, max); }
-
-		public static float Range (float min, float max) { return min + (float)random.NextDouble () * (max - min); }
 	}
 
 	public static class Time
