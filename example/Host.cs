@@ -38,6 +38,8 @@ public static class Host
 				Engine.Print ("no button " + word [1]);
 				return;
 			}
+			// No input reaches a scene before its Start has run.
+			Engine.StartScripts ();
 			button.SendMessage ("OnClick");
 			Engine.Step ();
 			break;
@@ -84,6 +86,13 @@ public static class Host
 			}
 			if (go.particleSystem != null) {
 				Engine.Print ("effect " + go.name);
+			}
+			if (go.GetComponent<ItemScirpt> () != null) {
+				Engine.Print (string.Format (CultureInfo.InvariantCulture, "item {0} x {1:F2} y {2:F2}", go.name, go.transform.position.x, go.transform.position.y));
+			}
+			BallScript ball = go.GetComponent<BallScript> ();
+			if (ball != null) {
+				Engine.Print (string.Format (CultureInfo.InvariantCulture, "ball {0} x {1:F2} y {2:F2} {3}", go.name, go.transform.position.x, go.transform.position.y, ball.BallSte));
 			}
 			MonsterScript monster = go.GetComponent<MonsterScript> ();
 			if (monster != null) {

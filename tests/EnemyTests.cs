@@ -1,4 +1,5 @@
 // Enemies and bosses in the example's stages.
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -20,31 +21,50 @@ public class EnemyTests : StagePlay
 		Heroine.transform.position = pos;
 	}
 
-	/// <summary>
-	/// Plays a boss stage: she keeps to the boss's lane and flicks right when strike says so, her
-	/// stamina topped up, until the boss is beaten or the frames run out.
-	/// </summary>
-	string Fight (System.Func<BossMonsterScipt, bool> strike, int frames = 20000)
+	/// <summary>The words of the line of show that begins with start, or null.</summary>
+	static string[] Line (string show, string start)
 	{
-		Do ("wait 0.1");
-		for (int i = 0; i < frames && Boss != null && !Boss.DeathFlag; i++) {
-			int lane = (int)System.Math.Round (Boss.transform.position.y / 2.1f);
-			if (Heroine.AnimeNameNow == Heroine.RunName && lane != Heroine.LineNo && lane >= 0 && lane <= 2) {
-				Lane (lane);
-			}
-			if (Heroine.AnimeNameNow == Heroine.RunName && strike (Boss)) {
-				Heroine.Stamina = 100;
-				Host.Command ("flick right");
-			} else {
-				Host.Wait (1 / 60f);
-			}
-		}
-		return Do ("wait 3");
+		return show.Split ('\n').Where (l => l.StartsWith (start)).Select (l => l.Split (' ')).FirstOrDefault ();
 	}
 
-	static bool Near (BossMonsterScipt boss)
+	/// <summary>The number after key on a line of show.</summary>
+	static float At (string[] words, string key)
 	{
-		float d = boss.transform.position.x - Heroine.transform.position.x;
+		return float.Parse (words [System.Array.IndexOf (words, key) + 1], CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>
+	/// Plays a boss stage with the README's commands, reading show before each: she keeps to the
+	/// lane of the boss ahead of her, flicks right when strike says so and else waits a frame,
+	/// until the boss's HP is down to hp or the stage ends.
+	/// </summary>
+	string Fight (string boss, System.Func<string[], string[], string, bool> strike, int hp = 0)
+	{
+		string log = Do ("wait 0.1");
+		for (int frame = 0; frame < 20000; frame++) {
+			string show = Do ("show");
+			string[] enemy = Line (show, "enemy " + boss + " "), heroine = Line (show, "heroine ");
+			if (enemy == null || heroine == null || At (enemy, "HP") <= hp) {
+				break;
+			}
+			string command = "wait 0.02";
+			int lane = System.Math.Clamp ((int)System.Math.Round (At (enemy, "y") / 2.1f), 0, 2), own = (int)At (heroine, "lane");
+			if (heroine [10] == "RUN00_F") {
+				if (lane != own && At (enemy, "x") > At (heroine, "x")) {
+					command = lane > own ? "flick up" : "flick down";
+				} else if (strike (heroine, enemy, show)) {
+					command = "flick right";
+				}
+			}
+			log += Do (command);
+		}
+		return log + Do ("wait 3");
+	}
+
+	/// <summary>The boss is less than 3.5 ahead of her.</summary>
+	static bool Near (string[] heroine, string[] boss, string show)
+	{
+		float d = At (boss, "x") - At (heroine, "x");
 		return d > 0 && d < 3.5f;
 	}
 
@@ -127,13 +147,11 @@ public class EnemyTests : StagePlay
 		RunTo (31);
 		Assert.Equal ("run", boss.AnimeNameNow);
 		Assert.True (boss.transform.position.x < 45);
-		while (!Near (boss)) {
-			Host.Wait (1 / 60f);
-		}
-		Do ("flick right", "wait 1");
+		Fight ("Skeleton_angry", Near, 4);
+		Do ("wait 1");
 		Assert.Equal (4, boss.HP);
 		Assert.True (boss.transform.position.x > Heroine.transform.position.x + 5);
-		string fight = Fight (Near);
+		string fight = Fight ("Skeleton_angry", Near);
 		Assert.Matches ("sound SE/BossDeath\n[\\s\\S]*scene StageSelectScene", fight);
 		Assert.NotEqual ("", PlayerPrefs.GetString ("Stage001_5_HighScore"));
 	}
@@ -142,7 +160,7 @@ public class EnemyTests : StagePlay
 	public void TheWarriorChargesSlashesAndSummonsFlyingSkeletons ()
 	{
 		Start ("Stage002_5");
-		string fight = Fight (Near);
+		string fight = Fight ("Skeleton_warrior", Near);
 		Assert.Contains ("sound SE/Slash", fight);
 		Assert.Contains ("sound SE/Enraged", fight);
 		Assert.Matches ("sound SE/BossDeath\n[\\s\\S]*scene StageSelectScene", fight);
@@ -169,9 +187,10 @@ public class EnemyTests : StagePlay
 	{
 		Start ("Stage003_5", "wait 0.1");
 		Assert.Equal (8, Boss.HP);
-		string fight = Fight (boss => Engine.Live ().Any (go => go.GetComponent<BallScript> ()?.BallSte == BallScript.BallStatusType.Wait
-			&& System.Math.Abs (go.transform.position.y - 0.4f - Heroine.transform.position.y) < 0.5f
-			&& go.transform.position.x - Heroine.transform.position.x is > 0 and < 2));
+		// She flicks right as a waiting ball in her lane comes near.
+		string fight = Fight ("Skeleton_mage", (heroine, mage, show) => show.Split ('\n').Select (l => l.Split (' '))
+			.Any (ball => ball [0] == "ball" && ball [6] == "Wait" && System.Math.Round ((At (ball, "y") - 0.4f) / 2.1f) == At (heroine, "lane")
+				&& At (ball, "x") - At (heroine, "x") is > 0 and < 2));
 		Assert.Contains ("sound SE/WarpElect", fight);
 		Assert.Matches ("sound SE/(IceBall|FireBall|GroundWoodHit|ShieldLeaves)\n", fight);
 		Assert.Matches ("sound SE/BossDeath\n[\\s\\S]*scene StageSelectScene", fight);
@@ -201,16 +220,17 @@ public class EnemyTests : StagePlay
 	public void TheKingAttacksEveryThreeSecondsAndIsCaughtWithSwirls ()
 	{
 		Start ("Stage004_5");
-		Skeleton_kingScript boss = Enemy<Skeleton_kingScript> ("Skeleton_king");
 		var seen = new System.Collections.Generic.HashSet<Skeleton_kingScript.AttackState> ();
 		bool slices = false;
-		string fight = Fight (king => {
-			if (king.Sta == BossMonsterScipt.State.Attack) {
-				seen.Add (boss.AtkSta);
-				Assert.True (boss.AtkSta != Skeleton_kingScript.AttackState.attack_cleave || boss.HP <= 5);
+		// She flicks right when a swirl's speed lets her catch up with the king while he does not attack.
+		string fight = Fight ("Skeleton_king", (heroine, king, show) => {
+			Skeleton_kingScript.AttackState attack;
+			if (System.Enum.TryParse (king [7], out attack)) {
+				seen.Add (attack);
+				Assert.True (attack != Skeleton_kingScript.AttackState.attack_cleave || At (king, "HP") <= 5);
 			}
 			slices |= Engine.Live ().Select (go => go.GetComponent<LightBallScript> ()).Where (b => b != null).Select (b => b.MoveType).Distinct ().Count () == 3;
-			return king.transform.position.x - Heroine.transform.position.x < 8.6f && Heroine.MoveSpeedNow > 10 && king.Sta != BossMonsterScipt.State.Attack;
+			return At (king, "x") - At (heroine, "x") < 8.6f && At (heroine, "speed") > 10 && king [7] == "idle";
 		});
 		Assert.True (slices);
 		Assert.Superset (new System.Collections.Generic.HashSet<Skeleton_kingScript.AttackState> {

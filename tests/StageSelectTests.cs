@@ -57,7 +57,7 @@ public class StageSelectTests : Play
 		PlayerPrefs.SetFloat ("Stage002_3_Time", 21.5f);
 		PlayerPrefs.SetInt ("Stage002_3_StarNum", 6);
 		PlayerPrefs.SetString ("Stage001_1_HighScore", "10");
-		Start ("StageSelectScene", "wait 0.1", "click Stage002_3");
+		Start ("StageSelectScene", "click Stage002_3");
 		Assert.Equal ("Stage002", Find<UITexture> ("BackTexture1").mainTexture.name);
 		Assert.True (Find<TweenAlpha> ("FadeAnime0").enabled && Find<TweenAlpha> ("FadeAnime3").enabled);
 		Assert.Equal (new[] { "88", "21.50", "6" }, new[] { Label ("Stage002/ScoreBack/XPLabel"), Label ("Stage002/ScoreBack/TimeLabel"), Label ("Stage002/ScoreBack/StarLabel") });

@@ -51,7 +51,7 @@ public class StageTests : StagePlay
 	[Fact]
 	public void ItemsCountStarsRestoreStaminaAndSpeedUp ()
 	{
-		Start ("Stage001_1", "wait 0.1");
+		Assert.Contains ("item Heart x 20.00 y 0.00\n", Start ("Stage001_1", "wait 0.1", "show"));
 		float turn = GameObject.Find ("Star").transform.rotation.y;
 		Do ("wait 0.1");
 		Assert.NotEqual (turn, GameObject.Find ("Star").transform.rotation.y);

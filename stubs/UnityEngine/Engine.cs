@@ -79,12 +79,7 @@ namespace UnityEngine
 		public static void Step ()
 		{
 			Time.time += Time.deltaTime;
-			foreach (MonoBehaviour mb in Scripts ()) {
-				if (!mb.started && mb.awoken) {
-					mb.started = true;
-					Call (mb, "Start", null);
-				}
-			}
+			StartScripts ();
 			foreach (string message in new[] { "Update", "LateUpdate" }) {
 				foreach (MonoBehaviour mb in Scripts ()) {
 					if (mb.started && !mb.IsDestroyed ()) {
@@ -116,6 +111,17 @@ namespace UnityEngine
 					}
 				}
 				LoadScene (level);
+			}
+		}
+
+		/// <summary>Start for the scripts not yet started, as the frame does before its Update.</summary>
+		public static void StartScripts ()
+		{
+			foreach (MonoBehaviour mb in Scripts ()) {
+				if (!mb.started && mb.awoken) {
+					mb.started = true;
+					Call (mb, "Start", null);
+				}
 			}
 		}
 
