@@ -88,17 +88,16 @@ public static class Host
 				Engine.Print ("effect " + go.name);
 			}
 			if (go.GetComponent<ItemScirpt> () != null) {
-				Engine.Print (string.Format (CultureInfo.InvariantCulture, "item {0} x {1:F2} y {2:F2}", go.name, go.transform.position.x, go.transform.position.y));
+				Engine.Print ("item " + Place (go));
 			}
 			BallScript ball = go.GetComponent<BallScript> ();
 			if (ball != null) {
-				Engine.Print (string.Format (CultureInfo.InvariantCulture, "ball {0} x {1:F2} y {2:F2} {3}", go.name, go.transform.position.x, go.transform.position.y, ball.BallSte));
+				Engine.Print ("ball " + Place (go) + " " + ball.BallSte);
 			}
 			MonsterScript monster = go.GetComponent<MonsterScript> ();
 			if (monster != null) {
 				BossMonsterScipt boss = monster as BossMonsterScipt;
-				Engine.Print (string.Format (CultureInfo.InvariantCulture, "enemy {0} x {1:F2} y {2:F2} anime {3}{4}{5}", go.name, go.transform.position.x,
-					go.transform.position.y, monster.AnimeNameNow, boss != null ? " HP " + boss.HP : "", monster.DeathFlag ? " dying" : ""));
+				Engine.Print ("enemy " + Place (go) + " anime " + monster.AnimeNameNow + (boss != null ? " HP " + boss.HP : "") + (monster.DeathFlag ? " dying" : ""));
 			}
 		}
 		GameObject heroine = GameObject.FindGameObjectWithTag ("Player");
@@ -110,6 +109,12 @@ public static class Host
 			Engine.Print (string.Format (CultureInfo.InvariantCulture, "stars {0} time {1:F2} StopFlag {2} DeathFlag {3} BossEndFlag {4}",
 				master.StarNum, master.TimeNow, master.StopFlag, master.DeathFlag, master.BossEndFlag));
 		}
+	}
+
+	/// <summary>The object's name and where it is: "NAME x X y Y".</summary>
+	static string Place (GameObject go)
+	{
+		return string.Format (CultureInfo.InvariantCulture, "{0} x {1:F2} y {2:F2}", go.name, go.transform.position.x, go.transform.position.y);
 	}
 
 	static string Path (Transform t)
