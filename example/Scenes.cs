@@ -136,8 +136,8 @@ public static class Scenes
 		Item<SwirlScript> ("Swirl", 30);
 
 		if (scene.EndsWith ("_5")) {
-			// A boss takes many actions to beat: a heart in each lane every 20 units keeps her stamina up.
-			for (int x = 45; x < 1200; x += 20) {
+			// A boss takes many actions to beat: a heart in each lane every 10 units keeps her stamina up.
+			for (int x = 45; x < 1200; x += 10) {
 				for (int lane = 0; lane < 3; lane++) {
 					Item<HeartScript> ("Heart", x, lane);
 				}
