@@ -45,14 +45,14 @@ public class Skeleton_mageScript : BossMonsterScipt
 		StopJudge();
 		if (StopFlag) return;
 		// It acts only while less than ActionRage ahead of the player. Each pass runs only one of
-		// the two timers, with the warp timer taking priority.
+		// the two timers, with the warp timer taking priority, and neither once it is dead.
 		if (transform.position.x - Master.UnityChan.transform.position.x < ActionRage) {
-			if (WarpWaitTime > 0) {
+			if (!DeathFlag && WarpWaitTime > 0) {
 				WarpWaitTime -= Time.deltaTime;
 				if (WarpWaitTime <= 0) {
 					UpDownWarp();
 				}
-			} else if (AttackWaitTime > 0) {
+			} else if (!DeathFlag && AttackWaitTime > 0) {
 				AttackWaitTime -= Time.deltaTime;
 				if (AttackWaitTime <= 0) {
 					MonsterAction();

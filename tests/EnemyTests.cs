@@ -194,6 +194,8 @@ public class EnemyTests : StagePlay
 		Assert.Contains ("sound SE/WarpElect", fight);
 		Assert.Matches ("sound SE/(IceBall|FireBall|GroundWoodHit|ShieldLeaves)\n", fight);
 		Assert.Matches ("sound SE/BossDeath\n[\\s\\S]*scene StageSelectScene", fight);
+		// From the last hit on, the falling mage neither warps nor casts.
+		Assert.DoesNotMatch ("sound SE/(WarpElect|Charge|IceBall|FireBall|GroundWoodHit|ShieldLeaves)\n[\\s\\S]*sound SE/BossDeath", fight.Substring (fight.LastIndexOf ("sound SE/DAMAGED01")));
 	}
 
 	[Fact]
