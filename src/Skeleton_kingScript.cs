@@ -426,10 +426,10 @@ public class Skeleton_kingScript : BossMonsterScipt {
 		
 		//横移動してしない時の移動速度
 		CharacterController MonsterCharacterController = GetComponent<CharacterController>();
-		float SpeedYWrite = 0;
+		float SpeedXWrite = 0;
 		
 		//死亡したらスター生成
-		if (DeathFlag && !StarSetFlag && DeathFlag && DestroyTime <= 0 ) {
+		if (DeathFlag && !StarSetFlag && DestroyTime <= 0 ) {
 			//スター出したよ
 			StarSetFlag = true;
 			// Runs once after the death throw ends; StarSet destroys the boss.
@@ -439,9 +439,9 @@ public class Skeleton_kingScript : BossMonsterScipt {
 			//通常モーションが走りだったら
 			//ユニちゃんのスピード / 2 - 現在のスピード
 			//つまり画面例に出るとユニちゃんと差ができ過ぎちゃうから、その修正というわけ
-			SpeedYWrite = MoveScipt.MoveSpeedOrder * 2 - MoveScipt.MoveSpeedNow;
+			SpeedXWrite = MoveScipt.MoveSpeedOrder * 2 - MoveScipt.MoveSpeedNow;
 			if (Anime.IsPlaying (DamageName)) {
-				SpeedYWrite = MoveScipt.MoveSpeedNow;
+				SpeedXWrite = MoveScipt.MoveSpeedNow;
 			}
 			
 			//もし死亡フラグが建っていたり、状態がダメージを受けてたら		
@@ -452,7 +452,7 @@ public class Skeleton_kingScript : BossMonsterScipt {
 				SpeedYNow = SpeedY;
 				//で、ユニちゃんの移動速度より速くするようにして
 				//横移動を変更していない時の移動速度 = 	ユニちゃんの移動速度 * 1.5の速さにもする
-				SpeedYWrite = MoveScipt.MoveSpeedNow * 1.5f;
+				SpeedXWrite = MoveScipt.MoveSpeedNow * 1.5f;
 				//DestroyTimeをカウントさせる(0秒以下になったらDestroy) 
 				if (DeathFlag) {
 					DestroyTime -= Time.deltaTime;
@@ -478,7 +478,7 @@ public class Skeleton_kingScript : BossMonsterScipt {
 		
 		//ちゃんと移動してね					上で計算したY		
 		//と上どちらかの中の情報を送っとく
-		Vector3 SCDef = new Vector3 (SpeedYWrite, SpeedYNow, 0);
+		Vector3 SCDef = new Vector3 (SpeedXWrite, SpeedYNow, 0);
 		MonsterCharacterController.Move (SCDef * Time.deltaTime);
 		
 		//ユニちゃんが近づいたらワープしろ

@@ -101,7 +101,7 @@ public class Skeleton_mageScript : BossMonsterScipt
 		CharacterController controller = GetComponent<CharacterController>();
 		float x = 0;
 		// StarSetFlag makes StarSet run once, after the death fall time has run out.
-		if (DeathFlag && (!StarSetFlag) && DeathFlag && DestroyTime <= 0) {
+		if (DeathFlag && (!StarSetFlag) && DestroyTime <= 0) {
 			StarSetFlag = true;
 			StarSet();
 		} else if (Sta == State.Move || Sta == State.Attack || (DeathFlag && DestroyTime > 0)) {
