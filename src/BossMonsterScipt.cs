@@ -95,9 +95,9 @@ public class BossMonsterScipt : MonsterScript {
 			Master.SEPlay("SE/BossDeath");
 			//スターを個数分生成
 			for(int i=0;i<StartNum;i++){
-				GameObject obj2=Instantiate(Resources.Load("Prefab/Item/Star/MonsterStar"),vec,Quaternion.identity) as GameObject;
+				GameObject Star=Instantiate(Resources.Load("Prefab/Item/Star/MonsterStar"),vec,Quaternion.identity) as GameObject;
 				//つくったオブジェクトの中のスクリプトの外部アクセス
-				obj2.GetComponent<MonsterStarScript>().FlySet();
+				Star.GetComponent<MonsterStarScript>().FlySet();
 			}
 			//プレイヤーが死んでいなかったら
 			if(!Master.DeathFlag){

@@ -150,13 +150,13 @@ public class Skeleton_mageScript : BossMonsterScipt
 			}
 			pos.y += 2.1f * (UpDownPoint - SaveUpDownPoint);
 			transform.position = pos;
-			Vector3 MadPos = transform.position;
-			MadPos.y += 0.5f;
-			GameObject madv = (GameObject)Instantiate(Resources.Load("Effect/WarpElect"), MadPos, Quaternion.identity);
-			madv.transform.parent = transform;
+			Vector3 WarpEffectPos = transform.position;
+			WarpEffectPos.y += 0.5f;
+			GameObject WarpEffect = (GameObject)Instantiate(Resources.Load("Effect/WarpElect"), WarpEffectPos, Quaternion.identity);
+			WarpEffect.transform.parent = transform;
 			
 			// The effect lives for duration plus startLifetime so the last particles can finish.
-			Destroy(madv, madv.particleSystem.duration + madv.particleSystem.startLifetime);
+			Destroy(WarpEffect, WarpEffect.particleSystem.duration + WarpEffect.particleSystem.startLifetime);
 			Master.SEPlay("SE/WarpElect");
 			
 			for (int i = 0;i < 3;i++) {
@@ -186,10 +186,10 @@ public class Skeleton_mageScript : BossMonsterScipt
 	public override void Damage() {
 		if (BOSSFlag) {
 			Master.SEPlay("SE/DAMAGED01");
-			Vector3 bakpos = transform.position;
-			GameObject dameff = (GameObject)Instantiate(Resources.Load("Effect/DAMAGED01"), bakpos, Quaternion.identity);
-			dameff.transform.parent = transform;
-			Destroy(dameff, dameff.particleSystem.duration + dameff.particleSystem.startLifetime);
+			Vector3 pos = transform.position;
+			GameObject hitEffect = (GameObject)Instantiate(Resources.Load("Effect/DAMAGED01"), pos, Quaternion.identity);
+			hitEffect.transform.parent = transform;
+			Destroy(hitEffect, hitEffect.particleSystem.duration + hitEffect.particleSystem.startLifetime);
 			HP--;
 			if (HP <= 0) {
 				Death();
