@@ -12,10 +12,8 @@ public class MonsterStarScript : StarScirpt {
 	// description 星移動処理
 	void Update () {
 		if(!GameMaster.StopFlag){
-			if(!GameMaster.StopFlag){
-				//回転処理
-				transform.Rotate(0,0,5);
-			}
+			//回転処理
+			transform.Rotate(0,0,5);
 			//XYに移動
 			float speed=Mathf.Min(GameMaster.UnityChan.GetComponent<UnityChanMoveScipt>().MoveSpeedOrder,GameMaster.UnityChan.GetComponent<UnityChanMoveScipt>().MoveSpeedNow);
 			FlyYSpped-=FlyYSppedRate;
