@@ -28,18 +28,18 @@ public class StageSelectScript : MonoBehaviour
 	
 				int TotalScore = 0;
 				int TotalStar = 0;
-				for (int Widget = 0; Widget < ScrollView.gameObject.transform.childCount; Widget++) {
-						GameObject WidgetObj = ScrollView.gameObject.transform.GetChild (Widget).gameObject;
+				for (int Widget = 0; Widget < ScrollView.transform.childCount; Widget++) {
+						GameObject WidgetObj = ScrollView.transform.GetChild (Widget).gameObject;
 						if (WidgetObj.name.IndexOf ("Stage") == 0) {
-								for (int Button = 0; Button < WidgetObj.gameObject.transform.childCount; Button++) {
-										GameObject ButtonObj = WidgetObj.gameObject.transform.GetChild (Button).gameObject;
+								for (int Button = 0; Button < WidgetObj.transform.childCount; Button++) {
+										GameObject ButtonObj = WidgetObj.transform.GetChild (Button).gameObject;
 										if (ButtonObj.name.IndexOf ("Stage") == 0) {
-												int i;
+												int HighScore;
 												// GetString returns an empty string for a missing
 												// key, so stages with no saved or non-numeric high
 												// score add nothing.
-												if (int.TryParse (PlayerPrefs.GetString (ButtonObj.name + "_HighScore"), out i)) {
-														TotalScore += int.Parse (PlayerPrefs.GetString (ButtonObj.name + "_HighScore"));
+												if (int.TryParse (PlayerPrefs.GetString (ButtonObj.name + "_HighScore"), out HighScore)) {
+														TotalScore += HighScore;
 												}
 
 												// An unset star count reads as 0.
@@ -128,13 +128,13 @@ public class StageSelectScript : MonoBehaviour
 
 		void StageCall ()
 		{
-				for (int Widget = 0; Widget < ScrollView.gameObject.transform.childCount; Widget++) {
-						GameObject WidgetObj = ScrollView.gameObject.transform.GetChild (Widget).gameObject;
+				for (int Widget = 0; Widget < ScrollView.transform.childCount; Widget++) {
+						GameObject WidgetObj = ScrollView.transform.GetChild (Widget).gameObject;
 						if (WidgetObj.name.IndexOf ("Stage") == 0) {
-								GameObject Back = WidgetObj.gameObject.transform.FindChild ("ScoreBack").gameObject;
+								GameObject Back = WidgetObj.transform.FindChild ("ScoreBack").gameObject;
 								string[] LabelArray = new string[] {"XPLabel","TimeLabel","StarLabel"};
 								foreach (string Label in LabelArray) {
-										UILabel TempLabel = Back.gameObject.transform.FindChild (Label).gameObject.GetComponent<UILabel> ();
+										UILabel TempLabel = Back.transform.FindChild (Label).gameObject.GetComponent<UILabel> ();
 										// Every stage's labels are cleared before the buttons are
 										// told which stage is selected.
 										TempLabel.text = string.Empty;
@@ -147,8 +147,8 @@ public class StageSelectScript : MonoBehaviour
 
 		void StageButtonSendMessage (GameObject Stage)
 		{
-				for (int Button = 0; Button < Stage.gameObject.transform.childCount; Button++) {
-						GameObject ButtonObj = Stage.gameObject.transform.GetChild (Button).gameObject;
+				for (int Button = 0; Button < Stage.transform.childCount; Button++) {
+						GameObject ButtonObj = Stage.transform.GetChild (Button).gameObject;
 						if (ButtonObj.name.IndexOf ("Stage") == 0) {
 								ButtonObj.SendMessage ("StageSlect", SelectStageName);
 						}
@@ -164,7 +164,7 @@ public class StageSelectScript : MonoBehaviour
 						Invoke ("SceneMove_", 0.1f);
 						FadeFlag = true;
 						Ad.GetComponent<AdMasterScript> ().AdStop ();
-						Destroy (Ad.gameObject);
+						Destroy (Ad);
 				}
 		}
 
@@ -187,7 +187,7 @@ public class StageSelectScript : MonoBehaviour
 				// scroll view spawn no effect.
 				if (Input.GetMouseButtonUp (0) && !FadeFlag && Vector3.Distance (StartTouchPos, Input.mousePosition) < StartTouchPosOrder) {
 						Vector3 Tappos = Input.mousePosition;
-						Camera UICamera = GameObject.FindGameObjectWithTag ("UICamera").gameObject.GetComponent<Camera> ();
+						Camera UICamera = GameObject.FindGameObjectWithTag ("UICamera").GetComponent<Camera> ();
 						Vector3 Screenpos = UICamera.ScreenToWorldPoint (Tappos);
 						GameObject GameObj = Instantiate (Resources.Load ("Effect/Tap"), Screenpos, Quaternion.identity) as GameObject;
 						Destroy (GameObj, GameObj.particleSystem.duration + GameObj.particleSystem.startLifetime);

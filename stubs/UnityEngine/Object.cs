@@ -87,7 +87,6 @@ namespace UnityEngine
 			}
 		}
 
-		public GameObject gameObject { get { return this; } }
 		internal bool activeInScene { get { return inScene && activeSelf && !destroyed; } }
 
 		public Animation animation { get { return GetComponent<Animation> (); } }
