@@ -72,8 +72,7 @@ public class Skeleton_warriorScript : BossMonsterScipt
 					Vector3 Bone = transform.position;
 					Bone.y = 0.2f + i * 2.1f;
 					Bone.x += 10;
-					Quaternion Rotate = transform.rotation;
-					Instantiate(Resources.Load("Prefab/Monster/skeleton_fly_boss"), Bone, Rotate);
+					Instantiate(Resources.Load("Prefab/Monster/skeleton_fly_boss"), Bone, transform.rotation);
 				}
 			}
 			return true;
