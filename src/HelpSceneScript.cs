@@ -43,7 +43,6 @@ public class HelpSceneScript : MonoBehaviour
 			SingletonMonoBehaviour<FadeCamera>.Instance.FadeOut (0.5f, () => {
 				Application.LoadLevel("StageSelectScene");
 				SingletonMonoBehaviour<FadeCamera>.Instance.FadeIn (0.5f, () => {
-					return;
 				});
 			});
 		}
